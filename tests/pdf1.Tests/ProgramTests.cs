@@ -40,7 +40,7 @@ namespace pdf1.Tests
         public void CountsMatchesPerPageAndWritesReport()
         {
             string dir = Directory.CreateTempSubdirectory().FullName;
-            string log = Path.Combine(dir, "..", Path.GetFileName(dir) + ".log");
+            string log = dir + ".log";
             string a = Path.Combine(dir, "a.PDF");
             WritePdf(a, "Total Due: 5, then TOTAL due again", "nothing here", "the total dUE is paid");
             WritePdf(Path.Combine(dir, "b.pdf"), "no match in this one");
@@ -59,7 +59,7 @@ namespace pdf1.Tests
         public void ErrorPathsReturnTheirCodes()
         {
             string dir = Directory.CreateTempSubdirectory().FullName;
-            string log = Path.Combine(dir, "..", Path.GetFileName(dir) + ".log");
+            string log = dir + ".log";
             string bad = Path.Combine(dir, "bad.pdf");
             File.WriteAllText(bad, "this is not a PDF");
 
