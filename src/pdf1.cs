@@ -96,9 +96,9 @@ namespace pdf1
                         {
                             SimpleTextExtractionStrategy strategy = new SimpleTextExtractionStrategy();
                             actualPage = PdfTextExtractor.GetTextFromPage(reader, page, strategy).ToLower();
-                            // Both the page text and the pattern are lowercased, which makes the
-                            // matching case-insensitive.
-                            Regex regex = new Regex(keresett.ToLower());
+                            // The pattern is matched ignoring case; lowercasing it would turn
+                            // escapes such as \D, \S and \W into their opposites.
+                            Regex regex = new Regex(keresett, RegexOptions.IgnoreCase);
                             MatchCollection mc = regex.Matches(actualPage);
                             if (mc.Count > 0)
                             {

@@ -51,6 +51,8 @@ namespace pdf1.Tests
                 + "File:\t" + a + "\tpages:3\toccurrence:3\r\n"
                 + "\tpage:1\toccurrence:2\r\n"
                 + "\tpage:3\toccurrence:1\r\n", File.ReadAllText(log));
+            // Uppercase escapes keep their meaning: \W is a non-word character.
+            Assert.Equal(3, Run(dir, "*", "DUE\\W", log));
             Directory.Delete(dir, true);
             File.Delete(log);
         }
