@@ -114,6 +114,7 @@ namespace pdf1
                                 res.helyek.Add(h);
                             }
                         }
+                        reader.Close();
                         // A file with no matches still counts in ff but is left out of the report.
                         if (res.darab > 0)
                             list.Add(res);

@@ -20,5 +20,10 @@ namespace iTextSharp.text.pdf
         {
             get { return document.NumberOfPages; }
         }
+
+        public void Close()
+        {
+            document.Dispose();
+        }
     }
 }
