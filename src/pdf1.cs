@@ -53,7 +53,7 @@ namespace pdf1
 
             // Counts the files that were opened as PDFs and is reported as the middle number of
             // the files: field.
-            int ff = 0;
+            int pdfCount = 0;
             try
             {
                 // Needs a folder, a file pattern and a regex; a fourth argument, the log path, is
@@ -70,7 +70,7 @@ namespace pdf1
 
                 string keresett = args[2];
 
-                int vd = 0;
+                int totalCount = 0;
 
                 if (args.Length > 3)
                     logf = args[3];
@@ -82,7 +82,7 @@ namespace pdf1
                     // Lowercasing the extension lets .PDF files through as well.
                     if (fi.Extension.ToLower() == ".pdf")
                     {
-                        ff++;
+                        pdfCount++;
                         PdfReader reader = new PdfReader(f);
 
                         string actualPage = "";
@@ -109,20 +109,20 @@ namespace pdf1
                                 {
                                     h.darab++;
                                     res.darab++;
-                                    vd++;
+                                    totalCount++;
                                 }
                                 res.helyek.Add(h);
                             }
                         }
                         reader.Close();
-                        // A file with no matches still counts in ff but is left out of the report.
+                        // A file with no matches still counts in pdfCount but is left out of the report.
                         if (res.darab > 0)
                             list.Add(res);
                     }
                 }
                 // For example, files:5/3/2 means 5 files matched the file pattern, 3 of them were
                 // PDFs and 2 of those had matches.
-                string s = "Params:\t" + args[0] + "\t" + args[1] + "\t" + args[2] + "\tfiles:" + files.Length.ToString() + "/" + ff.ToString() + "/" + list.Count.ToString() + "\toccurrence:" + vd.ToString() + "\r\n";
+                string s = "Params:\t" + args[0] + "\t" + args[1] + "\t" + args[2] + "\tfiles:" + files.Length.ToString() + "/" + pdfCount.ToString() + "/" + list.Count.ToString() + "\toccurrence:" + totalCount.ToString() + "\r\n";
 
                 foreach (result r in list)
                 {
@@ -141,7 +141,7 @@ namespace pdf1
                     { }
                 }
 
-                return vd;
+                return totalCount;
             }
             catch (Exception ex)
             {
